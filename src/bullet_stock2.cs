@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class bullet_stock2 : MonoBehaviour {
+	//  SpriteRender の入れ物
+	SpriteRenderer MainSpriteRenderer;
+
+	//  空砲、実砲の入れ物
+	public Sprite emptySprite;
+	public Sprite fullSprite;
+
+	void Start () {
+		MainSpriteRenderer = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>();
+	}
+		
+	void Update () {
+		// Icon 2 shows only when Bullet_Max is at least 2, and is full while 2 or more shots
+		// remain.
+		if(World_master.Bullet_Max >= 2){
+			GetComponent<Renderer> ().enabled = true;
+		} else {
+			GetComponent<Renderer> ().enabled = false;
+		}
+		if(World_master.Bullet_count >= 2){
+			MainSpriteRenderer.sprite = fullSprite;
+		}else{
+			MainSpriteRenderer.sprite = emptySprite;
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class bullet_stock4 : MonoBehaviour {
+	//  SpriteRender の入れ物
+	SpriteRenderer MainSpriteRenderer;
+
+	//  空砲、実砲の入れ物
+	public Sprite emptySprite;
+	public Sprite fullSprite;
+
+	void Start () {
+		MainSpriteRenderer = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>();
+	}
+
+	void Update () {
+		// Icon 4 shows only when Bullet_Max is at least 4, and is full while 4 or more shots
+		// remain.
+		if(World_master.Bullet_Max >= 4){
+			GetComponent<Renderer> ().enabled = true;
+		} else {
+			GetComponent<Renderer> ().enabled = false;
+		}
+		if(World_master.Bullet_count >= 4){
+			MainSpriteRenderer.sprite = fullSprite;
+		}else{
+			MainSpriteRenderer.sprite = emptySprite;
+		}
+	}
+}

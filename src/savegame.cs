@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.EventSystems;//ラグ回避
+using System.Text;//文字コード用
+
+public class savegame : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        // Blocks are saved every time; depth is saved only when this run went deeper than the
+        // stored best.
+        string encText = AvoEx.AesEncryptor.Encrypt(World_master.blokenblocks);
+        //小数点切り上げ
+        int kago = Mathf.CeilToInt(Mathf.Abs(World_master.Depth) / 10f);
+        if (World_master.Max_depth < kago)
+        {
+            //暗号化
+            string encText2 = AvoEx.AesEncryptor.Encrypt(kago);
+            PreviewLabs.PlayerPrefs.SetString("depth", encText2);
+            World_master.Max_depth = kago;
+        }
+        //暗号化
+        PreviewLabs.PlayerPrefs.SetString("blokenblocks", encText);
+    }
+}
