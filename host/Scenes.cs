@@ -89,10 +89,10 @@ public static class Scenes
 
         GameObject shot = Solid(Engine.Prefab("Shot"), 0f, 0f, 6f, 6f);
         shot.tag = "Shot";
-        shot.AddComponent<Rigidbody2D>();
+        shot.AddComponent<Rigidbody2D>().gravityScale = 10f;
         shot.AddComponent<shot_ball>();
 
-        GameObject player = Player(1f);
+        GameObject player = Player(10f);
         Component control = controls == "keys" ? player.AddComponent<Player_keybord>()
             : controls == "touch" ? player.AddComponent<Player_pad>() : (Component)player.AddComponent<Player_ctrl>();
         GameObject save = Engine.Prefab("Save");

@@ -127,4 +127,219 @@ public class SceneTests : GameTest
         Engine.Run(2);
         Assert.DoesNotContain(Object.FindObjectsOfType<Blocks>(), b => b.transform.position.y > -360f);
     }
+
+    static void Ground()
+    {
+        var ground = new GameObject("Ground") { layer = 8 };
+        ground.transform.position = new Vector3(0f, -16f, 0f);
+        ground.AddComponent<BoxCollider2D>().size = new Vector2(64f, 16f);
+    }
+
+    [Fact]
+    public void MainButtonsPlayerJumpsShootsLevelsUpAndTakesHits()
+    {
+        SceneManager.LoadScene("Main");
+        Ground();
+        var control = Find<Player_ctrl>();
+        control.jump_movedown();
+        Engine.Run(2);
+        control.jump_up();
+        Assert.Equal(1, Count("Shot(Clone)"));
+        Assert.True(Player.GetComponent<Rigidbody2D>().velocity.y > 0f);
+        World_master.blokenblocks = 150;
+        World_master.combo = 50;
+        Engine.Run(3);
+        Assert.Equal(1, Count("Levelup(Clone)"));
+        Assert.Equal(1, Count("Cloudstop(Clone)"));
+
+        GameObject ball = Hit(Player, "Ball");
+        Engine.Frame();
+        Assert.Equal(90, World_master.Life);
+        Assert.Equal(0, World_master.combo);
+        Assert.Equal(1, World_master.Scalper_status);
+        Assert.Equal("Ball_dead", ball.tag);
+        Hit(Player, "Bullet");
+        Engine.Frame();
+        Assert.Equal(89, World_master.Life);
+        control.right_movedown();
+        Engine.Run(5);
+        Assert.Equal(0f, Player.GetComponent<Rigidbody2D>().velocity.x);
+
+        Hit(Player, "Enemy");
+        Engine.Run(3);
+        Assert.True(World_master.Gameover);
+        Assert.False(Player.GetComponent<Renderer>().enabled);
+        Assert.Equal(RigidbodyConstraints2D.FreezeAll, Player.GetComponent<Rigidbody2D>().constraints);
+        Assert.Equal(1, Count("PlayerDead(Clone)"));
+        Assert.NotNull(PreviewLabs.PlayerPrefs.GetString("blokenblocks"));
+    }
+
+    [Fact]
+    public void MainKeysPlayerMovesTurnsShootsAndDiesWithoutSaving()
+    {
+        Scenes.Register("keys");
+        SceneManager.LoadScene("Main");
+        Ground();
+        Input.Hold("left");
+        Engine.Run(5);
+        Assert.Equal(-50f, Player.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(-1f, Player.transform.localScale.x);
+        Input.Release("left");
+        Input.Hold("space");
+        Engine.Run(2);
+        Assert.Equal(1, Count("Shot(Clone)"));
+        Hit(Player, "Enemy");
+        Engine.Run(3);
+        Assert.True(World_master.Gameover);
+        Assert.Equal(1, Count("PlayerDead(Clone)"));
+        Assert.Equal(0, Count("Save(Clone)"));
+    }
+
+    [Fact]
+    public void MainTouchPlayerJumpsOnTheUpperHalfAndWalksOnTheLower()
+    {
+        Scenes.Register("touch");
+        SceneManager.LoadScene("Main");
+        Ground();
+        Input.SetTouch(new Vector2(1500f, 900f), TouchPhase.Began);
+        Engine.Run(2);
+        Assert.Equal(1, Count("Shot(Clone)"));
+        Input.SetTouch(new Vector2(300f, 100f), TouchPhase.Moved);
+        Engine.Run(2);
+        Assert.Equal(-50f, Player.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(-1f, Player.transform.localScale.x);
+    }
+
+    [Fact]
+    public void HudShowsDepthBlocksComboLifeAndStock()
+    {
+        World_master.Depth = -123f;
+        World_master.blokenblocks = 7;
+        World_master.combo = 1;
+        World_master.Life = 40;
+        World_master.Bullet_Max = 3;
+        World_master.Bullet_count = 2;
+        World_master.interstitial_flag = true;
+        SceneManager.LoadScene("Main");
+        Engine.Frame();
+        Assert.Equal("13m", Text("P_count"));
+        Assert.Equal("B=7", Text("P_count2"));
+        Assert.Null(Text("P_count3"));
+        Assert.Equal(0.4f, Find<UnityEngine.UI.Image>().fillAmount);
+        Assert.True(Find<Canvas>().enabled);
+        SpriteRenderer Stock(int i) => GameObject.Find("BulletStock" + i).GetComponent<SpriteRenderer>();
+        Assert.Equal("full", Stock(2).sprite.name);
+        Assert.Equal("empty", Stock(3).sprite.name);
+        Assert.True(Stock(3).enabled);
+        Assert.False(Stock(4).enabled);
+        World_master.combo = 5;
+        World_master.interstitial_flag = false;
+        Engine.Frame();
+        Assert.Equal("5COMBO", Text("P_count3"));
+        Assert.False(Find<Canvas>().enabled);
+    }
+
+    [Fact]
+    public void BlocksBreakOpenAndSwitchMusic()
+    {
+        SceneManager.LoadScene("Main");
+        // The player stays put, so no row is spawned.
+        Player.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        var world = Find<World_master>();
+        GameObject block = Object.Instantiate(world.prefabs[0], new Vector2(50f, 100f), Quaternion.identity);
+        GameObject gate = Object.Instantiate(world.prefabs2[1], new Vector2(-50f, 100f), Quaternion.identity);
+        GameObject sheld = Object.Instantiate(world.prefabs[2], new Vector2(50f, -100f), Quaternion.identity);
+        Hit(block, "Bullet");
+        Hit(gate, "Ball");
+        Hit(sheld, "Bullet");
+        Engine.Frame();
+        Assert.Equal(3, World_master.blokenblocks);
+        Assert.Equal(1, World_master.combo);
+        Assert.Equal(6, block.GetComponent<CriAtomSource>().lastCue);
+        Assert.Equal(2, Count("Star(Clone)"));
+        Assert.Equal(3, Count("Particle(Clone)"));
+        Assert.Equal(1, Count("GateOpenerL(Clone)"));
+        Engine.Run(10);
+        Assert.Equal(0, Count("Block(Clone)") + Count("GateBlock(Clone)") + Count("SheldBlock(Clone)"));
+        Assert.True(GameObject.Find("GateOpenerR(Clone)").transform.position.x > -40f);
+        Engine.Run(50);
+        Assert.Equal(0, Count("GateOpenerL(Clone)") + Count("GateOpenerR(Clone)"));
+
+        Object.Instantiate(world.music, Player.transform.position, Quaternion.identity);
+        Engine.Run(2);
+        Assert.Equal(1, World_master.CurrentMusic);
+        Assert.Equal(3, World_master.blokenblocks);
+    }
+
+    [Fact]
+    public void SoundMasterSwitchesMusicWithAnEffect()
+    {
+        SceneManager.LoadScene("Main");
+        var world = Find<World_master>();
+        Engine.Frame();
+        Assert.Equal(0, Count("MusicEffect(Clone)"));
+        Object.Instantiate(world.prefabs2[2], Player.transform.position, Quaternion.identity);
+        Engine.Run(2);
+        Assert.InRange(World_master.CurrentMusic, 1, 13);
+        Assert.Equal(1, Count("MusicEffect(Clone)"));
+        int random = World_master.CurrentMusic;
+        Hit(GameObject.Find("Ring"), "Shot");
+        Engine.Run(2);
+        Assert.Equal(random + 1, World_master.CurrentMusic);
+        Assert.Equal(2, Count("MusicEffect(Clone)"));
+    }
+
+    [Fact]
+    public void ScalperShootsWhileBulletsRemainThenTurnsBackIntoABall()
+    {
+        SceneManager.LoadScene("Main");
+        Player.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject boss = GameObject.Find("Scalper");
+        World_master.Bullet_count = 2;
+        GameObject shot = Hit(boss, "Shot");
+        Engine.Frame();
+        shot.GetComponent<Collider2D>().enabled = false;
+        Assert.Equal(2, World_master.Scalper_status);
+        Assert.Equal(1, Count("Bullet(Clone)"));
+        Assert.Equal(2, boss.GetComponent<CriAtomSource>().lastCue);
+        Engine.Run(60);
+        // Both bullets flew down onto the player.
+        Assert.Equal(98, World_master.Life);
+        Assert.Equal(0, Count("Bullet(Clone)"));
+        Assert.Equal(0, World_master.Scalper_status);
+
+        World_master.Scalper_status = 1;
+        boss.tag = "Ball_dead";
+        Engine.Run(16);
+        Assert.Equal(2, Count("Smoke(Clone)"));
+        Engine.Run(140);
+        Assert.Equal("Ball", boss.tag);
+        Assert.Equal(0, World_master.Scalper_status);
+        World_master.Gameover = true;
+        Engine.Frame();
+        Assert.Equal("Untagged", boss.tag);
+    }
+
+    [Fact]
+    public void BallGrowsOnShotsAndSplitsIntoTwoAtFullSize()
+    {
+        SceneManager.LoadScene("Main");
+        Player.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject ring = GameObject.Find("Ring");
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject shot = Hit(ring, "Shot");
+            Engine.Frame();
+            shot.GetComponent<Collider2D>().enabled = false;
+        }
+        Assert.Equal(2f, ring.transform.localScale.x, 3);
+        Assert.Equal(5, World_master.CurrentMusic);
+        Assert.Equal(ring.transform.position, GameObject.Find("Scalper").transform.position);
+        Hit(ring, "Shot");
+        Engine.Frame();
+        Assert.Equal(1f, ring.transform.localScale.x);
+        Assert.Equal(2, Count("Shot(Clone)"));
+        Engine.Run(200);
+        Assert.Equal(0, Count("Shot(Clone)"));
+    }
 }
