@@ -44,7 +44,7 @@ public static class Scenes
         SceneManager.Register(name, () =>
         {
             Current = name;
-            Console.WriteLine("scene " + name);
+            Console.WriteLine("load " + name);
             build();
         });
     }

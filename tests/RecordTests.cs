@@ -66,6 +66,7 @@ public class RecordTests : GameTest
 
         // Back on the screen later: an empty field keeps the name and the same record is updated.
         Find<TransitionButton>().move_title();
+        Assert.Equal("Title", Scenes.Current);
         World_master.Max_depth = 20;
         SceneManager.LoadScene("rank_menu");
         Engine.Frame();
@@ -110,7 +111,9 @@ public class RecordTests : GameTest
         Store("Me", 55, 0);
         World_master.user_name = "Me";
         World_master.Max_depth = 55;
-        SceneManager.LoadScene("depth");
+        SceneManager.LoadScene("rank_menu");
+        Find<TransitionButton>().move_depth();
+        Assert.Equal("depth", Scenes.Current);
         Engine.Frame();
         Assert.Equal("[1st] A/100m", Text("ranking01"));
         Assert.Equal("[5th] E/60m", Text("ranking05"));
@@ -140,7 +143,9 @@ public class RecordTests : GameTest
         Store("Me", 0, 350);
         World_master.user_name = "Me";
         World_master.blokenblocks = 350;
-        SceneManager.LoadScene("blocks");
+        SceneManager.LoadScene("depth");
+        Find<TransitionButton>().move_blocks();
+        Assert.Equal("blocks", Scenes.Current);
         Engine.Frame();
         Assert.Equal("4th", Text("ranking00"));
         Assert.Equal("[2nd] B", Text("ranking01"));

@@ -66,11 +66,6 @@ namespace UnityEngine
             bools[name] = value;
         }
 
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool value) && value;
-        }
-
         // The triggered state lasts one second.
         public void SetTrigger(string name)
         {
