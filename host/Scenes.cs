@@ -101,13 +101,13 @@ public static class Scenes
             ("levelup", Prefab<levelup>("Levelup")), ("cloudstop", Prefab<cloudstop>("Cloudstop")));
 
         GameObject star = Effect("Star"), particle = Effect("Particle");
+        GameObject openerL = Prefab<GateOpener_L>("GateOpenerL"), openerR = Prefab<GateOpener_R>("GateOpenerR");
         GameObject Kind<T>(string name) where T : Component
         {
             GameObject prefab = Solid(Engine.Prefab(name), 0f, 0f, 16f, 16f);
             prefab.layer = Ground;
             prefab.AddComponent<CriAtomSource>();
-            Wire(prefab.AddComponent<T>(), ("Star", star), ("Particle", particle),
-                ("G_openL", Prefab<GateOpener_L>("GateOpenerL")), ("G_opneR", Prefab<GateOpener_R>("GateOpenerR")));
+            Wire(prefab.AddComponent<T>(), ("Star", star), ("Particle", particle), ("G_openL", openerL), ("G_opneR", openerR));
             return prefab;
         }
         GameObject block = Kind<block>("Block"), gate = Kind<gate_block>("GateBlock"), sheld = Kind<sheld_block>("SheldBlock");
