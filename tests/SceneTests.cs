@@ -11,13 +11,11 @@ public class SceneTests : GameTest
     static GameObject Player => GameObject.Find("Player");
 
     // An object of the given tag that begins to overlap the target in the next physics step.
-    static GameObject Hit(GameObject target, string tag, bool trigger = false)
+    static GameObject Hit(GameObject target, string tag)
     {
         var other = new GameObject(tag) { tag = tag };
         other.transform.position = target.transform.position;
-        var box = other.AddComponent<BoxCollider2D>();
-        box.size = new Vector2(4f, 4f);
-        box.isTrigger = trigger;
+        other.AddComponent<BoxCollider2D>().size = new Vector2(4f, 4f);
         return other;
     }
 
