@@ -121,18 +121,18 @@ public class Player_ctrl : MonoBehaviour {
 		
         //左移動
         if (left_push == N & right_push == false & !animes.IsName("Base Layer.shock")) {
-            movex = 1;
-            animator.SetBool("walk", true);
-			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
-			// h is never reset, so the facing stays on the last direction moved.
-			h = 1;
-        }
-        //右移動
-        else if (right_push == N & left_push == false & !animes.IsName("Base Layer.shock")) {
             movex = -1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
+			// h is never reset, so the facing stays on the last direction moved.
 			h = -1;
+        }
+        //右移動
+        else if (right_push == N & left_push == false & !animes.IsName("Base Layer.shock")) {
+            movex = 1;
+            animator.SetBool("walk", true);
+			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
+			h = 1;
 		}
 		else {
             animator.SetBool("walk", false);

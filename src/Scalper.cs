@@ -58,7 +58,10 @@ public class Scalper : MonoBehaviour {
 		}	
 
 		isRunning_bullet = false;
-		World_master.Scalper_status = 0;
+		// A ball hit during the volley has already moved on to status 1, which is left to run.
+		if (World_master.Scalper_status == 2) {
+			World_master.Scalper_status = 0;
+		}
 	}
 
 	// 塵をこっちの座標に出す。

@@ -75,17 +75,17 @@ public class Title_Player_ctrl : MonoBehaviour {
 		
         //左移動
         if (left_push == N & right_push == false) {
-            movex = 1;
-            animator.SetBool("walk", true);
-			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
-			h = 1;
-        }
-        //右移動
-        else if (right_push == N & left_push == false) {
             movex = -1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
 			h = -1;
+        }
+        //右移動
+        else if (right_push == N & left_push == false) {
+            movex = 1;
+            animator.SetBool("walk", true);
+			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
+			h = 1;
 		}
 		else {
             animator.SetBool("walk", false);

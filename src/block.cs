@@ -7,6 +7,8 @@ public class block : MonoBehaviour
     public GameObject Star;
     //粉々
     public GameObject Particle;
+    // Set at the first break, so a hit in the 0.2 seconds before the object goes counts nothing.
+    bool broken = false;
 
     // Use this for initialization
     void Start()
@@ -33,8 +35,9 @@ public class block : MonoBehaviour
     /// </summary>
     void OnCollisionEnter2D(Collision2D other)
     {
-        if (other.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet" & !broken)
         {
+            broken = true;
             //破壊音
             atomSource.Play(6);
             //星表示
@@ -49,8 +52,9 @@ public class block : MonoBehaviour
             Destroy(gameObject, 0.2f);
 
         }
-        if (other.gameObject.tag == "Ball")
+        if (other.gameObject.tag == "Ball" & !broken)
         {
+            broken = true;
             //破壊音
             atomSource.Play(7);
             //星表示

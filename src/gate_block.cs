@@ -11,6 +11,8 @@ public class gate_block : MonoBehaviour
     public GameObject G_openL;
     //扉開く右
     public GameObject G_opneR;
+    // Set at the first break, so a hit in the 0.2 seconds before the object goes counts nothing.
+    bool broken = false;
 
     // Use this for initialization
     void Start()
@@ -33,8 +35,9 @@ public class gate_block : MonoBehaviour
     {
         // Either a Ball or a Bullet hit opens the gate, spawning both door halves at the block's
         // position.
-        if (other.gameObject.tag == "Ball" | other.gameObject.tag == "Bullet")
+        if ((other.gameObject.tag == "Ball" | other.gameObject.tag == "Bullet") & !broken)
         {
+            broken = true;
             //破壊音再生
             atomSource.Play();
             //扉が開く

@@ -33,6 +33,10 @@ public class load_blocks : MonoBehaviour
             if (e != null)
             {
                 //カウント失敗時の処理
+                for (int k = 0; k < 5; k++)
+                {
+                    block_rank_name[k] = "error_2";
+                }
             }
             else
             {
@@ -54,6 +58,10 @@ public class load_blocks : MonoBehaviour
                     if (e2 != null)
                     {
                         //検索失敗時の処理
+                        for (int k = 0; k < 5; k++)
+                        {
+                            block_rank_name[k] = "error_3";
+                        }
                     }
                     else
                     {

@@ -20,9 +20,9 @@ public class ranking_entry : MonoBehaviour
             World_master.user_name = inputField.text;
         }
 
-        // With no stored id a new record is created, and its id is stored so later saves update
-        // it.
-        if (World_master.NCMB_id == null)
+        // With no stored id (missing or empty) a new record is created, and its id is stored so
+        // later saves update it.
+        if (string.IsNullOrEmpty(World_master.NCMB_id))
         {
             //新規作成
             obj["Name"] = World_master.user_name;

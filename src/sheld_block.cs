@@ -5,6 +5,8 @@ public class sheld_block : MonoBehaviour
     CriAtomSource atomSource;
     //粉々
     public GameObject Particle;
+    // Set at the first break, so a hit in the 0.2 seconds before the object goes counts nothing.
+    bool broken = false;
 
     // Use this for initialization
     void Start()
@@ -30,8 +32,9 @@ public class sheld_block : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet" & !broken)
         {
+            broken = true;
             //破壊音
             atomSource.Play();
             Instantiate(Particle, transform.position, transform.rotation);

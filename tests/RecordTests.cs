@@ -59,6 +59,8 @@ public class RecordTests : GameTest
         Assert.Equal("???", Text("uname"));
         Assert.Equal("12m", Text("depth"));
         Find<UnityEngine.UI.InputField>().text = "Mole";
+        // An empty stored id counts as none, as a missing one does.
+        World_master.NCMB_id = string.Empty;
         Find<ranking_entry>().input_name();
         Assert.Equal("OK!", Text("result"));
         Assert.Equal(World_master.NCMB_id, PreviewLabs.PlayerPrefs.GetString("ncmb"));

@@ -57,19 +57,19 @@ public class SceneTests : GameTest
         World_master.Gameover = true;
         SceneManager.LoadScene("Title");
         var title = Find<Title_Player_ctrl>();
-        title.right_movedown();
+        title.left_movedown();
         Engine.Run(10);
         Assert.Equal(100, World_master.Life);
         Assert.False(World_master.Gameover);
         Assert.True(Player.transform.position.x < -5f);
         Assert.Equal(-1f, Player.transform.localScale.x);
-        title.right_moveup();
+        title.left_moveup();
         title.jump_movedown();
         Engine.Run(2);
         Assert.True(Player.GetComponent<Rigidbody2D>().velocity.y > 0f);
         title.jump_up();
 
-        title.left_movedown();
+        title.right_movedown();
         Engine.Run(120);
         Assert.False(Player.GetComponent<Renderer>().enabled);
         Assert.Equal(RigidbodyConstraints2D.FreezeAll, Player.GetComponent<Rigidbody2D>().constraints);
@@ -162,6 +162,12 @@ public class SceneTests : GameTest
         control.right_movedown();
         Engine.Run(5);
         Assert.Equal(0f, Player.GetComponent<Rigidbody2D>().velocity.x);
+        // Once the shock is over, the left button walks left.
+        control.right_moveup();
+        control.left_movedown();
+        Engine.Run(60);
+        Assert.Equal(-50f, Player.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(-1f, Player.transform.localScale.x);
 
         Hit(Player, "Enemy");
         Engine.Run(3);
