@@ -71,7 +71,7 @@ public class Player_ctrl : MonoBehaviour {
 		}
 		
 		//プレイヤーの場所を登録
-		Vector2	PPosition	=	(Vector2)this.transform.position;
+		Vector2	PPosition	=	this.transform.position;
 		posx	=	PPosition.x;
 		posy	=	PPosition.y;
 		World_master.Playerx	=	PPosition.x;

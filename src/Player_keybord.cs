@@ -82,7 +82,7 @@ public class Player_keybord : MonoBehaviour {
 		AnimatorStateInfo animes = animator.GetCurrentAnimatorStateInfo(0);
 		
 		//プレイヤーの場所を登録
-		Vector2	PPosition	=	(Vector2)this.transform.position;
+		Vector2	PPosition	=	this.transform.position;
 		posx	=	PPosition.x;
 		posy	=	PPosition.y;
 		World_master.Playerx	=	PPosition.x;

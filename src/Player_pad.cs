@@ -40,7 +40,7 @@ public class Player_pad : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {		
 		//プレイヤーの場所を登録
-		Vector2	PPosition	=	(Vector2)this.transform.position;
+		Vector2	PPosition	=	this.transform.position;
 		posx	=	PPosition.x;
 		posy	=	PPosition.y;
 		World_master.Playerx	=	PPosition.x;

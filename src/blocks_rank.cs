@@ -98,10 +98,10 @@ public class blocks_rank : MonoBehaviour
         if (World_master.My_rank2 == 1)
         {
             //上位２名テキスト
-            ranking01.text = "[--]".ToString();
+            ranking01.text = "[--]";
             ranking02.text = "--";
             //ランキング上位１名表示
-            ranking03.text = "[--]".ToString();
+            ranking03.text = "[--]";
             ranking04.text = "--";
             //下１〜３位
             ranking07.text = "[" + (World_master.My_rank2 + 1) + st_th[3] + "] " + load_blocks.block_rank_name[1];
@@ -114,7 +114,7 @@ public class blocks_rank : MonoBehaviour
         else if (World_master.My_rank2 == 2)
         {
             //上位２名テキスト
-            ranking01.text = "[--]".ToString();
+            ranking01.text = "[--]";
             ranking02.text = "--";
             //ランキング上位1名表示
             ranking03.text = "[" + (World_master.My_rank2 - 1) + st_th[1] + "] " + load_blocks.block_rank_name[0];

@@ -9,7 +9,7 @@ public class bullet_stock5 : MonoBehaviour {
 	public Sprite fullSprite;
 
 	void Start () {
-		MainSpriteRenderer = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>();
+		MainSpriteRenderer = this.gameObject.GetComponent<SpriteRenderer>();
 	}
 
 	void Update () {

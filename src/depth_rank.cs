@@ -76,7 +76,7 @@ public class depth_rank : MonoBehaviour
         if (World_master.My_rank == 1)
         {
             //ランク以上
-            ranking07.text = "[--]".ToString();
+            ranking07.text = "[--]";
             //ランキング下すぐ一位
             ranking09.text = "[" + (World_master.My_rank + 1) + st_th[2] + "] " + load_depth.rank_name[6] + "/" + load_depth.rank[6] + "m";
         }
