@@ -103,8 +103,6 @@ public class Player_ctrl : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		bool	N=true;
-		
 		//着地しているかどうか判定
 		bool c1 = Physics2D.Linecast(transform.position, transform.position - transform.up * 8, groundLayer);
 		bool c2 = Physics2D.Linecast(transform.position + transform.right * 3, transform.position + transform.right * 3 - transform.up * 8, groundLayer);
@@ -120,7 +118,7 @@ public class Player_ctrl : MonoBehaviour {
 		AnimatorStateInfo animes = animator.GetCurrentAnimatorStateInfo(0);
 		
         //左移動
-        if (left_push == N & right_push == false & !animes.IsName("Base Layer.shock")) {
+        if (left_push == true & right_push == false & !animes.IsName("Base Layer.shock")) {
             movex = -1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
@@ -128,7 +126,7 @@ public class Player_ctrl : MonoBehaviour {
 			h = -1;
         }
         //右移動
-        else if (right_push == N & left_push == false & !animes.IsName("Base Layer.shock")) {
+        else if (right_push == true & left_push == false & !animes.IsName("Base Layer.shock")) {
             movex = 1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
@@ -139,7 +137,7 @@ public class Player_ctrl : MonoBehaviour {
         }
 		
         //ジャンプ
-        if (jump_push == N & !jumpkey & grounded & !animes.IsName("Base Layer.shock") & !World_master.Gameover) {
+        if (jump_push == true & !jumpkey & grounded & !animes.IsName("Base Layer.shock") & !World_master.Gameover) {
 			GetComponent<Rigidbody2D>().AddForce(Vector2.up * jumppow,ForceMode2D.Force);
 			atomSource.Play(4);
 			animator.SetBool("jump", true);

@@ -127,8 +127,6 @@ public class Player_pad : MonoBehaviour {
 	//衝突
 	void OnCollisionEnter2D(Collision2D other){
 		
-		bool	visible	=true;
-		
 		// A "Ball_dead" contact while already in shock ends the run. This check comes before the
 		// ball block, so the hit that starts the shock does not count.
 		if (animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.shock") & other.gameObject.tag == "Ball_dead"){
@@ -141,7 +139,7 @@ public class Player_pad : MonoBehaviour {
 		}
 		
 		//敵
-		if (other.gameObject.tag == "Enemy" & GetComponent<Renderer>().enabled == visible){
+		if (other.gameObject.tag == "Enemy" & GetComponent<Renderer>().enabled == true){
 			GetComponent<Renderer>().enabled = false;
 			Instantiate(pdead, transform.position, transform.rotation);
 			World_master.Gameover = true;

@@ -58,8 +58,6 @@ public class Title_Player_ctrl : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		bool	N=true;
-		
 		//着地しているかどうか判定
 		bool c1 = Physics2D.Linecast(transform.position, transform.position - transform.up * 8, groundLayer);
 		// A ray 8 units down from the centre or 3 units to either side that hits counts as ground.
@@ -74,14 +72,14 @@ public class Title_Player_ctrl : MonoBehaviour {
 		}
 		
         //左移動
-        if (left_push == N & right_push == false) {
+        if (left_push == true & right_push == false) {
             movex = -1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
 			h = -1;
         }
         //右移動
-        else if (right_push == N & left_push == false) {
+        else if (right_push == true & left_push == false) {
             movex = 1;
             animator.SetBool("walk", true);
 			GetComponent<Rigidbody2D>().velocity = new Vector2(movex * speed, GetComponent<Rigidbody2D>().velocity.y);
@@ -92,7 +90,7 @@ public class Title_Player_ctrl : MonoBehaviour {
         }
 		
         //ジャンプ
-        if (jump_push == N & !jumpkey & grounded ) {
+        if (jump_push == true & !jumpkey & grounded ) {
 			GetComponent<Rigidbody2D>().AddForce(Vector2.up * jumppow,ForceMode2D.Force);
 			animator.SetBool("jump", true);
 			jump = true;
