@@ -62,10 +62,10 @@ public class Player_ctrl : MonoBehaviour {
 			atomSource.Play(8);
 		}				
 		//クラウド喪失エフェクト表示
-		GameObject	saku = GameObject.Find("Cloudstop(Clone)");
+		GameObject	cloud = GameObject.Find("Cloudstop(Clone)");
 		// The Find check allows only one cloud-loss effect at a time. It shows once combo reaches
 		// 50 and again whenever the clone is gone.
-		if (saku == null & World_master.combo > 49 ){
+		if (cloud == null & World_master.combo > 49 ){
 			Instantiate(cloudstop, transform.position, transform.rotation);
 			atomSource.Play(10);
 		}

@@ -51,8 +51,8 @@ public class Player_keybord : MonoBehaviour {
 			atomSource.Play(8);
 		}
 		//クラウド喪失エフェクト表示
-		GameObject	saku = GameObject.Find("Cloudstop(Clone)");
-		if (saku == null & World_master.combo > 49 ){
+		GameObject	cloud = GameObject.Find("Cloudstop(Clone)");
+		if (cloud == null & World_master.combo > 49 ){
 			Instantiate(cloudstop, transform.position, transform.rotation);
 			atomSource.Play(10);
 		}

@@ -33,22 +33,22 @@ public class SoundMaster : MonoBehaviour,  IRecieveMessage
 	}
 	
 	public void next_bgm(){
-		int jikera = playbackBGM.GetCurrentBlockIndex();
+		int block = playbackBGM.GetCurrentBlockIndex();
 		// There is no upper bound. It always queues the block after the current one.
-		jikera ++;
-		World_master.CurrentMusic = jikera;
-		playbackBGM.SetNextBlockIndex(jikera);
+		block ++;
+		World_master.CurrentMusic = block;
+		playbackBGM.SetNextBlockIndex(block);
 	}
 	
 	public void rnd_bgm(){
-		int jikera = World_master.CurrentMusic;
+		int block = World_master.CurrentMusic;
 		// The loop always draws at least once and repeats until the pick differs from
 		// CurrentMusic. The integer Range excludes the maximum, so picks are 1 to 13.
-		while (World_master.CurrentMusic == jikera){
-			jikera = Random.Range(1,14);
+		while (World_master.CurrentMusic == block){
+			block = Random.Range(1,14);
 		}
-		World_master.CurrentMusic = jikera;
-		playbackBGM.SetNextBlockIndex(jikera);
+		World_master.CurrentMusic = block;
+		playbackBGM.SetNextBlockIndex(block);
 	}
 	
 }

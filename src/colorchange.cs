@@ -12,10 +12,10 @@ public class colorchange : MonoBehaviour
     // 使用する色
     private Color color2 = Color.black;
     /// <summary>
-    /// Elapsed seconds since start; ii clamps it to 0..1 so the fade ends after one second.
+    /// Elapsed seconds since start; fade clamps it to 0..1 so the fade ends after one second.
     /// </summary>
-    float i;
-    float ii;
+    float elapsed;
+    float fade;
 
     // Use this for initialization
     void Start()
@@ -28,10 +28,10 @@ public class colorchange : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        i += 1 * Time.deltaTime;
-        ii = Mathf.Clamp(i, 0, 1);
+        elapsed += Time.deltaTime;
+        fade = Mathf.Clamp(elapsed, 0, 1);
         //色場所
-        Camera.main.backgroundColor = Color.Lerp(color1, color2, ii);
-        Debug.Log(ii);
+        Camera.main.backgroundColor = Color.Lerp(color1, color2, fade);
+        Debug.Log(fade);
     }
 }

@@ -45,12 +45,12 @@ public class load_blocks : MonoBehaviour
                 NCMBQuery<NCMBObject> igaiquery = new NCMBQuery<NCMBObject>("HighScore");
                 igaiquery.OrderByDescending("blokenblocks");
                 //上位３位を表示
-                int tmp = World_master.My_rank2 - 3;
-                if (tmp < 0) // 1位以上の値にはならないように
+                int skip = World_master.My_rank2 - 3;
+                if (skip < 0) // 1位以上の値にはならないように
                 {
-                    tmp = 0;
+                    skip = 0;
                 }
-                igaiquery.Skip = tmp;
+                igaiquery.Skip = skip;
                 igaiquery.Limit = 5;
 
                 igaiquery.FindAsync((List<NCMBObject> objList, NCMBException e2) =>

@@ -21,12 +21,12 @@ public class load_depth : MonoBehaviour
         /*ランキング*/
         //1.上位ランキング読み込み
         //スコア項目でソート
-        NCMBQuery<NCMBObject> qq = new NCMBQuery<NCMBObject>("HighScore");
-        qq.OrderByDescending("depth");
+        NCMBQuery<NCMBObject> topquery = new NCMBQuery<NCMBObject>("HighScore");
+        topquery.OrderByDescending("depth");
         //上位３位を表示
-        qq.Limit = 5;
+        topquery.Limit = 5;
         // The top five and the neighbour fetch run independently and may finish in either order.
-        qq.FindAsync((List<NCMBObject> objList, NCMBException e) =>
+        topquery.FindAsync((List<NCMBObject> objList, NCMBException e) =>
         {
             if (e != null)
             {
@@ -66,12 +66,12 @@ public class load_depth : MonoBehaviour
                 NCMBQuery<NCMBObject> igaiquery = new NCMBQuery<NCMBObject>("HighScore");
                 igaiquery.OrderByDescending("depth");
                 //上位３位を表示
-                int tmp = World_master.My_rank - 2;
-                if (tmp < 0) // 1位以上の値にはならないように
+                int skip = World_master.My_rank - 2;
+                if (skip < 0) // 1位以上の値にはならないように
                 {
-                    tmp = 0;
+                    skip = 0;
                 }
-                igaiquery.Skip = tmp;
+                igaiquery.Skip = skip;
                 igaiquery.Limit = 3;
 
                 igaiquery.FindAsync((List<NCMBObject> objList, NCMBException e2) =>

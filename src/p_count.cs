@@ -22,8 +22,8 @@ public class p_count : MonoBehaviour
     void Update()
     {
         //小数点切り上げ
-        int kago = Mathf.CeilToInt(Mathf.Abs(World_master.Depth) / 10f);
-        P_count.text = kago.ToString() + "m";
+        int metres = Mathf.CeilToInt(Mathf.Abs(World_master.Depth) / 10f);
+        P_count.text = metres.ToString() + "m";
         P_count2.text = "B=" + World_master.blokenblocks.ToString();
         // A combo of 1 or less is hidden.
         if (World_master.combo > 1)

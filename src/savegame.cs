@@ -12,13 +12,13 @@ public class savegame : MonoBehaviour
         // stored best.
         string encText = AvoEx.AesEncryptor.Encrypt(World_master.blokenblocks);
         //小数点切り上げ
-        int kago = Mathf.CeilToInt(Mathf.Abs(World_master.Depth) / 10f);
-        if (World_master.Max_depth < kago)
+        int metres = Mathf.CeilToInt(Mathf.Abs(World_master.Depth) / 10f);
+        if (World_master.Max_depth < metres)
         {
             //暗号化
-            string encText2 = AvoEx.AesEncryptor.Encrypt(kago);
+            string encText2 = AvoEx.AesEncryptor.Encrypt(metres);
             PreviewLabs.PlayerPrefs.SetString("depth", encText2);
-            World_master.Max_depth = kago;
+            World_master.Max_depth = metres;
         }
         //暗号化
         PreviewLabs.PlayerPrefs.SetString("blokenblocks", encText);
