@@ -33,7 +33,7 @@ public class load_blocks : MonoBehaviour
             if (e != null)
             {
                 //カウント失敗時の処理
-                for (int k = 0; k < 5; k++)
+                for (int k = 0; k < block_rank_name.Length; k++)
                 {
                     block_rank_name[k] = "error_2";
                 }
@@ -58,7 +58,7 @@ public class load_blocks : MonoBehaviour
                     if (e2 != null)
                     {
                         //検索失敗時の処理
-                        for (int k = 0; k < 5; k++)
+                        for (int k = 0; k < block_rank_name.Length; k++)
                         {
                             block_rank_name[k] = "error_3";
                         }

@@ -18,12 +18,12 @@ public class rank_menu_canvas : MonoBehaviour
         }
         // Clears both ranking arrays before load_depth and load_blocks fill them, so stale rows
         // from an earlier visit do not show.
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < load_depth.rank_name.Length; i++)
         {
             load_depth.rank_name[i] = string.Empty;
             load_depth.rank[i] = 0;
         }
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < load_blocks.block_rank_name.Length; i++)
         {
             load_blocks.block_rank_name[i] = string.Empty;
             load_blocks.block_rank[i] = 0;
